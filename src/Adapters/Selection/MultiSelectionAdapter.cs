@@ -1,0 +1,166 @@
+/*
+ * Keeps an ArrayListModel of selected model items in step with the selection shown in a control,
+ * in both directions. Changes to the selection model arrive through its internal events and become
+ * SelectViewItem and DeselectViewItem calls on the derived class, with the AdapterContext mapping
+ * each model item to its view item. When the control's selection changes, the derived class calls
+ * OnViewSelectionChanged, which compares SelectedViewItems with the model and edits the model.
+ * Those edits come back through the same events, so selecting or deselecting a view item already
+ * in that state has to be harmless.
+ */
+using System;
+using Ralvelia.AppScan.Binding.Models.List;
+using Ralvelia.AppScan.Binding.Adapters.Context;
+using System.Collections;
+
+namespace Ralvelia.AppScan.Binding.Adapters.Selection
+{
+	/// <summary>
+	/// An abstract class for all multiple selection supporting adapters
+	/// </summary>
+	public abstract class MultiSelectionAdapter
+	{
+		/// <summary>
+		/// The adapter's context, required by adapter method implementations
+		/// </summary>
+		protected AdapterContext context;
+		/// <summary>
+		/// The selection model used by the adapter
+		/// </summary>
+		protected ArrayListModel selectionModel;
+
+		/// <summary>
+		/// Ctor
+		/// </summary>
+		/// <param name="context"></param>
+		/// <param name="model"></param>
+		protected MultiSelectionAdapter(AdapterContext context, IListModel model)
+		{
+			this.context = context;
+			// Any IListModel that is not an ArrayListModel makes this cast throw, since the
+			// handlers attach to ArrayListModel's internal events.
+			selectionModel = (ArrayListModel) model;
+			// Internal events fire before the public ones, so the view is updated before outside
+			// subscribers hear of the change.
+			selectionModel.InternalItemAdded += new EventHandler(selectionModel_ItemAdded);
+			selectionModel.InternalItemRemoved += new EventHandler(selectionModel_ItemRemoved);
+			selectionModel.InternalItemChanged += new EventHandler(selectionModel_ItemChanged);
+			selectionModel.InternalItemsModified += new EventHandler(selectionModel_ItemsModified);
+		}
+
+		/// <summary>
+		/// Subclassed by selection adapters to mark a view item as selected
+		/// </summary>
+		/// <param name="viewItem"></param>
+		protected abstract void SelectViewItem(object viewItem);
+		/// <summary>
+		/// Subclassed by selection adapters to mark a view item as deselected
+		/// </summary>
+		/// <param name="viewItem"></param>
+		protected abstract void DeselectViewItem(object viewItem);
+		/// <summary>
+		/// Subclassed by selection adapters to return an List of all selected items in view
+		/// </summary>
+		protected abstract IList SelectedViewItems
+		{
+			get;
+		}
+
+		/// <summary>
+		/// Called by subclasses when the view selection has changed
+		/// </summary>
+		protected void OnViewSelectionChanged()
+		{
+			// remove extra
+			foreach(object modelItem in new ArrayList(selectionModel))
+			{
+				// The loop walks a copy because Remove below changes the selection model; each
+				// removal also raises ItemRemoved, which calls DeselectViewItem on an item the
+				// view already shows as unselected.
+				object viewItem = context.GetViewItem(modelItem);
+				if (!SelectedViewItems.Contains(viewItem))
+				{
+					selectionModel.Remove(modelItem);
+				}
+			}
+			// add missing
+			foreach(object viewItem in new ArrayList(SelectedViewItems))
+			{
+				// A view item whose model item is already selected is skipped, so a model item is
+				// added at most once even if several view items map to it.
+				object modelItem = context.GetModelItem(viewItem);
+				if (!selectionModel.Contains(modelItem))
+				{
+					// Adding raises ItemAdded, which calls SelectViewItem on an item the view
+					// already shows as selected.
+					selectionModel.Add(modelItem);
+				}
+			}
+		}
+
+		private void selectionModel_ItemAdded(object sender, EventArgs e)
+		{
+			ItemAddedEventArgs args = (ItemAddedEventArgs) e;
+			object modelItem = args.Item;
+			object viewItem = context.GetViewItem(modelItem);
+
+			// Unlike removal, there is no null check here, so the derived class receives whatever
+			// GetViewItem returns.
+			SelectViewItem(viewItem);
+		}
+
+		private void selectionModel_ItemRemoved(object sender, EventArgs e)
+		{
+			ItemRemovedEventArgs args = (ItemRemovedEventArgs) e;
+			object modelItem = args.Item;
+			object viewItem = context.GetViewItem(modelItem);
+			
+			// A model item with no view item is skipped, because the control has nothing to
+			// deselect.
+			if (viewItem != null)
+			{
+				DeselectViewItem(viewItem);
+			}
+		}
+
+		private void selectionModel_ItemChanged(object sender, EventArgs e)
+		{
+			ItemChangedEventArgs args = (ItemChangedEventArgs) e;
+			object oldModelItem = args.OldItem;
+			object newModelItem = args.NewItem;
+
+			object oldViewItem = context.GetViewItem(oldModelItem);
+			object newViewItem = context.GetViewItem(newModelItem);
+			
+			// Replacing an item with one that maps to the same view item leaves the control alone.
+			if (oldViewItem == newViewItem) return; // nothing to do...
+
+			if (oldViewItem != null)
+			{
+				DeselectViewItem(oldViewItem);
+			}
+			SelectViewItem(newViewItem);
+		}
+
+		private void selectionModel_ItemsModified(object sender, EventArgs e)
+		{
+			ListModelEventArgs args = (ListModelEventArgs) e;
+			// The sender is the selection model; BeforeRemoved is raised before its items go, so
+			// model[i] is valid for every index in the range.
+			IList model = (IList) sender;
+			// Only BeforeRemoved is handled; an Added range from AddRange passes through without
+			// touching the view.
+			switch (args.Type)
+			{
+				case ListModelEventArgs.ChangeType.BeforeRemoved:
+					// Each index is replayed as a single removal, so clearing 3 selected items
+					// deselects the items at 0, 1 and 2 one by one.
+					for (int i = args.FirstIndex; i <= args.LastIndex; i++)
+					{
+						ItemRemovedEventArgs eventArgs = new ItemRemovedEventArgs(model[i], i);
+						selectionModel_ItemRemoved(sender, eventArgs);
+					}
+					break;
+			}
+		}
+	}
+}
