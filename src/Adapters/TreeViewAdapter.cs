@@ -35,6 +35,9 @@ namespace Ralvelia.AppScan.Binding.Adapters
 			this.render = renderer;
 			// Subclasses reach this context through Context to map TreeNodes back to model nodes.
 			context = new AdapterContext(treeView, model);
+			// The nodes the model already holds are shown before later node events are followed.
+			foreach (ITreeModelNode child in model.RootNode.Children)
+				treeView.Nodes.Add(RenderSubTree(child));
 			
 			model.NodeAdded += new EventHandler(model_NodeAdded);
 			model.NodeRemoved += new EventHandler(model_NodeRemoved);

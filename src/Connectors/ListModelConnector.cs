@@ -1,9 +1,9 @@
 /*
  * Keeps two list models mirrored in both directions. The constructor makes the second list a copy
  * of the first. After that, every add, remove or item change on either list is repeated at the
- * same index on the other. Echoes are stopped by comparison: adds and removes are skipped when the
- * counts already match, and item changes are skipped when the items are already the same
- * reference.
+ * same index on the other, and so is an AddRange or a Clear. Echoes are stopped by comparison:
+ * adds and removes are skipped when the counts already match, and item changes are skipped when
+ * the items are already the same reference.
  */
 using System;
 using System.Collections;
@@ -21,6 +21,7 @@ namespace Ralvelia.AppScan.Binding.Connectors
 	{
         private IListModel model1;
 		private IListModel model2;
+		private bool clearing;
 		
 		public ListModelConnector(IListModel model1, IListModel model2)
 		{
@@ -30,13 +31,25 @@ namespace Ralvelia.AppScan.Binding.Connectors
 		    // not relayed back to model1.
 		    InitModels();
 		    
-		    // Only ItemAdded, ItemRemoved and ItemChanged are relayed, on both models.
+		    // ItemAdded, ItemRemoved, ItemChanged and ItemsModified are relayed, on both models.
 		    model1.ItemAdded += new EventHandler(model1_ItemAdded);
 		    model1.ItemRemoved += new EventHandler(model1_ItemRemoved);
 		    model1.ItemChanged += new EventHandler(model1_ItemChanged);
 		    model2.ItemAdded += new EventHandler(model2_ItemAdded);
 		    model2.ItemRemoved += new EventHandler(model2_ItemRemoved);
 		    model2.ItemChanged += new EventHandler(model2_ItemChanged);
+		    model1.ItemsModified += new EventHandler(model1_ItemsModified);
+		    model2.ItemsModified += new EventHandler(model2_ItemsModified);
+		}
+		
+		private void model1_ItemsModified(Object sender, EventArgs e)
+		{
+			UpdateModified(model1, model2, (ListModelEventArgs) e);
+		}
+		
+		private void model2_ItemsModified(Object sender, EventArgs e)
+		{
+			UpdateModified(model2, model1, (ListModelEventArgs) e);
 		}
 		
 		private void model1_ItemAdded(Object sender, EventArgs e)
@@ -121,6 +134,29 @@ namespace Ralvelia.AppScan.Binding.Connectors
             // The index comes from the source list and is applied to the target as is, which
             // relies on the two lists holding the same order.
             to.RemoveAt(index);
+		}
+
+		private void UpdateModified(IListModel from, IListModel to, ListModelEventArgs args)
+		{
+			// A range added by AddRange is appended to the other list under the same count guard
+			// as single adds.
+			if (args.Type == ListModelEventArgs.ChangeType.Added && from.Count != to.Count)
+			{
+				ArrayList items = new ArrayList();
+				for (int i = args.FirstIndex; i <= args.LastIndex; i++)
+				{
+					items.Add(from[i]);
+				}
+				to.AddRange(items);
+			}
+			// BeforeRemoved comes from Clear while both lists still hold their items, so counts
+			// cannot stop the echo; the flag ignores the one the other list's Clear raises.
+			else if (args.Type == ListModelEventArgs.ChangeType.BeforeRemoved && !clearing)
+			{
+				clearing = true;
+				to.Clear();
+				clearing = false;
+			}
 		}
 
 		private void UpdateChanged(IListModel from, IListModel to, ItemChangedEventArgs args) 

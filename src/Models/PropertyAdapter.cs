@@ -129,7 +129,7 @@ namespace Ralvelia.AppScan.Binding.Models
 		{
 			if (ValueChanged != null) 
 			{
-				ValueChanged(this, new ValueModelEventArgs(oldValue, newValue));
+				ValueChanged(this, new ValueModelEventArgs(newValue, oldValue));
 			}
 		}
 		#endregion

@@ -10,6 +10,7 @@
 using System;
 using System.Windows.Forms;
 using Ralvelia.AppScan.Binding.Models.List;
+using ItemChangedEventArgs = Ralvelia.AppScan.Binding.Models.List.ItemChangedEventArgs;
 using Ralvelia.AppScan.Binding.Converters;
 using System.Collections;
 using Ralvelia.AppScan.Binding.Adapters.Context;

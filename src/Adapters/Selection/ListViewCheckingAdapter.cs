@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using Ralvelia.AppScan.Binding.Adapters.Context;
 using Ralvelia.AppScan.Binding.Models;
 using Ralvelia.AppScan.Binding.Models.List;
+using ItemChangedEventArgs = Ralvelia.AppScan.Binding.Models.List.ItemChangedEventArgs;
 
 namespace Ralvelia.AppScan.Binding.Adapters.Selection
 {

@@ -10,6 +10,7 @@ using System.Collections;
 using System.Windows.Forms;
 using Ralvelia.AppScan.Binding.Adapters.Context;
 using Ralvelia.AppScan.Binding.Models.List;
+using ItemChangedEventArgs = Ralvelia.AppScan.Binding.Models.List.ItemChangedEventArgs;
 
 namespace Ralvelia.AppScan.Binding.Adapters.Selection
 {
