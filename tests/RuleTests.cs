@@ -95,12 +95,16 @@ namespace Ralvelia.AppScan.Binding.Tests
 		}
 
 		[Fact]
-		public void TreeModelReportsClearedWhenItsLastNodeGoes()
+		public void TreeModelReportsAddsWithIndexAndClearedWhenItsLastNodeGoes()
 		{
 			Models.Tree.DefaultTreeModel model = new Models.Tree.DefaultTreeModel();
 			Models.Tree.DefaultTreeModelNode first = new Models.Tree.DefaultTreeModelNode("1"), second = new Models.Tree.DefaultTreeModelNode("2");
+			ArrayList added = new ArrayList();
+			model.NodeAdded += (s, e) => added.Add(((Models.Tree.NodeAddedEventArgs) e).Parent + " " + ((Models.Tree.NodeAddedEventArgs) e).Index);
 			model.RootNode.Children.Add(first);
 			model.RootNode.Children.Add(second);
+			first.Children.Add(new Models.Tree.DefaultTreeModelNode("1.1"));
+			Assert.Equal(new object[] { model.RootNode + " 0", model.RootNode + " 1", "1 0" }, added.ToArray());
 			int cleared = 0;
 			model.TreeCleared += (s, e) => cleared++;
 			model.RootNode.Children.Remove(first);
