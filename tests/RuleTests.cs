@@ -112,5 +112,104 @@ namespace Ralvelia.AppScan.Binding.Tests
 			model.RootNode.Children.Remove(second);
 			Assert.Equal(1, cleared);
 		}
+
+		[Fact]
+		public void SelectionModelsCanBeClearedAndRangeAdded()
+		{
+			ListBox list = new ListBox();
+			list.SelectionMode = SelectionMode.MultiExtended;
+			CheckedListBox checks = new CheckedListBox();
+			using (Ui.Show(list, checks))
+			{
+				ArrayListModel items = new ArrayListModel(new object[] { "a", "b", "c" });
+				ArrayListModel selected = new ArrayListModel(), checkedItems = new ArrayListModel();
+				BindingUtilities.BindSelection(BindingUtilities.Bind(list, items), list, selected);
+				BindingUtilities.BindChecking(BindingUtilities.Bind(checks, items), checks, checkedItems);
+
+				selected.AddRange(new object[] { "a", "c" });
+				checkedItems.AddRange(new object[] { "a", "c" });
+				Assert.Equal(new int[] { 0, 2 }, JobTests.ToInts(list.SelectedIndices));
+				Assert.Equal(new int[] { 0, 2 }, JobTests.ToInts(checks.CheckedIndices));
+
+				selected.Clear();
+				checkedItems.Clear();
+				Assert.Empty(selected);
+				Assert.Empty(list.SelectedIndices);
+				Assert.Empty(checkedItems);
+				Assert.Empty(checks.CheckedIndices);
+			}
+		}
+
+		[Fact]
+		public void MisspeltPropertyDoesNotBreakAModelSwap()
+		{
+			TextBox text = new TextBox();
+			using (Ui.Show(text))
+			{
+				PresentationModel model = new PresentationModel(new ValueHolder(new Person("Ann")));
+				BindingUtilities.BindProperty(text, "Text", model.GetValueModel("Name"));
+				Assert.Throws<MissingMemberException>(() => model.GetValueModel("Nmae"));
+				Person kim = new Person("Kim");
+				model.ModelHolder.Value = kim;
+				text.Text = "Zed";
+				Assert.Equal("Zed", kim.Name);
+			}
+		}
+
+		[Fact]
+		public void ListControlsShowRangesAndItemsReplacedByThemselves()
+		{
+			ComboBox combo = new ComboBox();
+			ListView view = new ListView();
+			using (Ui.Show(combo, view))
+			{
+				ArrayListModel words = new ArrayListModel(new object[] { "one", "two" });
+				ArrayListModel numbers = new ArrayListModel(new object[] { 10, 20, 30 });
+				BindingUtilities.Bind(combo, words);
+				BindingUtilities.Bind(view, numbers, false);
+
+				words.AddRange(new object[] { "e1", "e2" });
+				words[1] = words[1];
+				numbers[0] = (object) 10;
+				Assert.Equal(new object[] { "one", "two", "e1", "e2" }, JobTests.ToArray(combo.Items));
+				Assert.Equal(new string[] { "10", "20", "30" }, JobTests.Texts(view.Items));
+				words.Clear();
+				Assert.Empty(combo.Items);
+			}
+		}
+
+		[Fact]
+		public void ListConverterConvertsRangesCopiesAndEvents()
+		{
+			ListBox list = new ListBox();
+			using (Ui.Show(list))
+			{
+				ArrayListModel numbers = new ArrayListModel(new object[] { 1, 2 });
+				HashList hashes = new HashList(numbers);
+				BindingUtilities.Bind(list, hashes);
+
+				hashes.AddRange(new object[] { "#7" });
+				Assert.Equal(7, numbers[2]);
+				Assert.Equal("#7", hashes[2]);
+				object[] copy = new object[5];
+				hashes.CopyTo(copy, 2);
+				Assert.Equal(new object[] { null, null, "#1", "#2", "#7" }, copy);
+
+				numbers.Add(3);
+				numbers[0] = 9;
+				numbers.Remove(2);
+				Assert.Equal(new object[] { "#9", "#7", "#3" }, JobTests.ToArray(list.Items));
+			}
+		}
+	}
+
+	/// <summary>Shows an int list as "#n" strings.</summary>
+	public class HashList : Converters.AbstractListConverter
+	{
+		public HashList(IListModel subject) : base(subject) { }
+
+		protected override object ConvertFromSubject(object subjectValue) { return "#" + subjectValue; }
+
+		protected override object ConvertToSubject(object value) { return int.Parse(((string) value).Substring(1)); }
 	}
 }

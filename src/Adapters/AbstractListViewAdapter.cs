@@ -121,13 +121,13 @@ namespace Ralvelia.AppScan.Binding.Adapters
             int index = ControlItems.IndexOf(oldViewItem);
 
             // When the model reports the same object, the control is left as it is and the freshly
-            // rendered item is dropped. For a different object, the new pair is wired into the
-            // context before the old pair is removed.
+            // rendered item is dropped. For a different object, the old pair is removed from the
+            // context before the new pair is wired in, so an equal object can take its place.
             if (!object.ReferenceEquals(oldItem, newItem))
             {
+                context.DisconnectItems(oldItem, oldViewItem);
                 context.ConnectItems(newItem, newViewItem);
                 ControlItems[index] = ((ListViewItem)newViewItem);
-                context.DisconnectItems(oldItem, oldViewItem);
             }
         }
 

@@ -2,7 +2,7 @@
  * Keeps a list-style control's item collection in step with a list model. Each model item is
  * rendered to a display object, a string by default, and each model-view pair is recorded in an
  * adapter context. It subscribes to the model's public item events: single adds, removals and
- * replacements edit the control directly, and range events are handled only for removal.
+ * replacements edit the control directly, and range events are handled for adds and removals.
  */
 using System.Windows.Forms;
 using System;
@@ -121,11 +121,11 @@ namespace Ralvelia.AppScan.Binding.Adapters
             // place.
             int index = ControlItems.IndexOf(oldViewItem);
 
-            // The swap runs even when old and new are the same object: the new pair is connected
-            // before the old pair is disconnected.
+            // The old pair is disconnected before the new pair is connected, so the same object
+            // or an equal one can take its own place.
+            context.DisconnectItems(oldItem, oldViewItem);
             context.ConnectItems(newItem, newViewItem);
             ControlItems[index] = newViewItem;
-            context.DisconnectItems(oldItem, oldViewItem);
         }
 
         private void model_ItemsModified(object sender, EventArgs e)
@@ -137,12 +137,19 @@ namespace Ralvelia.AppScan.Binding.Adapters
             {
                 case ListModelEventArgs.ChangeType.BeforeRemoved:
                     // The range is inclusive and each item is read from the sender at its index,
-                    // so the list must still hold those items; Added and Changed range events are
-                    // ignored here.
+                    // so the list must still hold those items; Changed range events are ignored.
                     for (int i = args.FirstIndex; i <= args.LastIndex; i++)
                     {
                         ItemRemovedEventArgs itemArgs = new ItemRemovedEventArgs(items[i], i);
                         model_ItemRemoved(sender, itemArgs);
+                    }
+                    break;
+
+                case ListModelEventArgs.ChangeType.Added:
+                    // Each index of an AddRange is replayed as a single add.
+                    for (int i = args.FirstIndex; i <= args.LastIndex; i++)
+                    {
+                        model_ItemAdded(sender, new ItemAddedEventArgs(items[i], i));
                     }
                     break;
             }

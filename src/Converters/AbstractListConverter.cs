@@ -3,8 +3,8 @@
  * the two conversions. Every read through the indexer or the enumerator converts from the subject.
  * Add, Insert, Remove, Contains, IndexOf and indexer writes convert to the subject. Count, the
  * flags and the sync members are taken from the subject unchanged. All four change events of the
- * subject are re-raised with this converter as the sender, and the arguments are passed on exactly
- * as received.
+ * subject are re-raised with this converter as the sender; the single-item events carry the items
+ * converted from the subject, and the range events are passed on exactly as received.
  */
 using System;
 using System.Collections;
@@ -119,8 +119,13 @@ namespace Ralvelia.AppScan.Binding.Converters
 		/// <seealso cref="IListModel.AddRange"/>
 		public void AddRange(IList items)
 		{
-			// The items are handed to the subject as given, with no ConvertToSubject applied.
-			subjectModel.AddRange(items);
+			// Each item is converted to the subject's form, as Add does.
+			ArrayList subjectItems = new ArrayList();
+			foreach (object item in items)
+			{
+				subjectItems.Add(ConvertToSubject(item));
+			}
+			subjectModel.AddRange(subjectItems);
 		}
 
 		/// <seealso cref="IListModel.Clear"/>
@@ -221,7 +226,7 @@ namespace Ralvelia.AppScan.Binding.Converters
 			for (int i = 0; i < Count; i++) 
 			{
 				// Each element goes through the indexer, so the array receives converted values.
-				array.SetValue(this[i], i);
+				array.SetValue(this[i], index + i);
 			}
 		}
 		#endregion 
@@ -247,9 +252,9 @@ namespace Ralvelia.AppScan.Binding.Converters
 		{
 			if (ItemAdded != null) 
 			{
-				// The sender becomes this converter, while the args still describe the subject's
-				// change, including its unconverted item.
-				ItemAdded(this, e);
+				// The sender becomes this converter, and the item is converted from the subject.
+				ItemAddedEventArgs args = (ItemAddedEventArgs) e;
+				ItemAdded(this, new ItemAddedEventArgs(ConvertFromSubject(args.Item), args.Index));
 			}
 		}
 		
@@ -260,7 +265,8 @@ namespace Ralvelia.AppScan.Binding.Converters
 		{
 			if (ItemRemoved != null) 
 			{
-				ItemRemoved(this, e);
+				ItemRemovedEventArgs args = (ItemRemovedEventArgs) e;
+				ItemRemoved(this, new ItemRemovedEventArgs(ConvertFromSubject(args.Item), args.Index));
 			}
 		}
 		
@@ -271,7 +277,8 @@ namespace Ralvelia.AppScan.Binding.Converters
 		{
 			if (ItemChanged != null) 
 			{
-				ItemChanged(this, e);
+				ItemChangedEventArgs args = (ItemChangedEventArgs) e;
+				ItemChanged(this, new ItemChangedEventArgs(ConvertFromSubject(args.OldItem), ConvertFromSubject(args.NewItem), args.Index));
 			}
 		}
 		

@@ -66,7 +66,8 @@ namespace Ralvelia.AppScan.Binding.Models
 			if (!cache.Contains(propertyName)) 
 			{
 				// If the property does not exist, the PropertyAdapter constructor throws before
-				// Add runs, so no entry is cached and a later call tries the lookup again.
+				// Add runs and before it listens to the holder, so no entry is cached, a later
+				// model swap is not disturbed and a later call tries the lookup again.
 				cache.Add(propertyName, new PropertyAdapter(modelHolder, propertyName));
 			}
 			

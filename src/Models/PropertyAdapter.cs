@@ -68,15 +68,15 @@ namespace Ralvelia.AppScan.Binding.Models
 			// property again on whatever model the holder later contains.
 			this.property = property;
 			this.modelHolder = modelHolder;
-			// Listening to the holder lets a replaced model object re-target this adapter through
-			// model_ValueChanged.
-			this.modelHolder.ValueChanged += new EventHandler(model_ValueChanged);
 			
 			// The handler is stored in a field so that Init and model_ValueChanged attach and
 			// detach the same delegate.
 			changeEventHandler = new PropertyChangedEventHandler(model_PropertyChanged);
 			
 			Init();
+			// Listening to the holder lets a replaced model object re-target this adapter through
+			// model_ValueChanged. It starts after Init, so a failed lookup leaves the holder alone.
+			this.modelHolder.ValueChanged += new EventHandler(model_ValueChanged);
 		}
 		
 		private void Init() 
@@ -89,8 +89,9 @@ namespace Ralvelia.AppScan.Binding.Models
 			propInfo = type.GetProperty(property);
 			if (propInfo == null)
 			{
-				// The exception is thrown before the subscription below, so a failed lookup leaves
-				// no handler attached to the model.
+				// The exception is thrown before the subscription below, and the constructor
+				// subscribes to the holder only after Init, so a failed lookup leaves no handler
+				// attached to the model or its holder.
 				throw new MissingMemberException(type.Name, property);
 			}
 			model.PropertyChanged += changeEventHandler;

@@ -27,6 +27,10 @@ namespace Ralvelia.AppScan.Binding.Adapters.Selection
 		/// The selection model used by the adapter
 		/// </summary>
 		protected ArrayListModel selectionModel;
+		/// <summary>
+		/// Set while an added range is shown in the view, which holds back the view's feedback
+		/// </summary>
+		private bool addingRange;
 
 		/// <summary>
 		/// Ctor
@@ -70,6 +74,9 @@ namespace Ralvelia.AppScan.Binding.Adapters.Selection
 		/// </summary>
 		protected void OnViewSelectionChanged()
 		{
+			// While a range is shown, the view lacks the range's later items, which the model
+			// must keep.
+			if (addingRange) return;
 			// remove extra
 			foreach(object modelItem in new ArrayList(selectionModel))
 			{
@@ -147,17 +154,32 @@ namespace Ralvelia.AppScan.Binding.Adapters.Selection
 			// The sender is the selection model; BeforeRemoved is raised before its items go, so
 			// model[i] is valid for every index in the range.
 			IList model = (IList) sender;
-			// Only BeforeRemoved is handled; an Added range from AddRange passes through without
-			// touching the view.
 			switch (args.Type)
 			{
 				case ListModelEventArgs.ChangeType.BeforeRemoved:
-					// Each index is replayed as a single removal, so clearing 3 selected items
-					// deselects the items at 0, 1 and 2 one by one.
-					for (int i = args.FirstIndex; i <= args.LastIndex; i++)
+					// Each index is replayed as a single removal from the last down, so an item
+					// that the control's feedback removes from the model leaves the lower indexes
+					// valid.
+					for (int i = args.LastIndex; i >= args.FirstIndex; i--)
 					{
 						ItemRemovedEventArgs eventArgs = new ItemRemovedEventArgs(model[i], i);
 						selectionModel_ItemRemoved(sender, eventArgs);
+					}
+					break;
+
+				case ListModelEventArgs.ChangeType.Added:
+					// Each index of an AddRange is replayed as a single add.
+					addingRange = true;
+					try
+					{
+						for (int i = args.FirstIndex; i <= args.LastIndex; i++)
+						{
+							selectionModel_ItemAdded(sender, new ItemAddedEventArgs(model[i], i));
+						}
+					}
+					finally
+					{
+						addingRange = false;
 					}
 					break;
 			}
