@@ -208,6 +208,11 @@ namespace Ralvelia.AppScan.Binding.Tests
 				Assert.Equal(0, combo.SelectedIndex);
 				Assert.Equal(0, stripCombo.SelectedIndex);
 				Assert.Equal(0, list.SelectedIndex);
+
+				items.Add("c");
+				items.Remove("c");
+				items.Remove("c");
+				Assert.Equal(new object[] { "x" }, ToArray(list.Items));
 			}
 		}
 
@@ -236,6 +241,10 @@ namespace Ralvelia.AppScan.Binding.Tests
 				Assert.True(checks.GetItemChecked(2));
 				checkedItems.Remove("b");
 				Assert.False(checks.GetItemChecked(1));
+				checkedItems.Add("z");
+				selected.Add("z");
+				Assert.Equal(new object[] { "c" }, ToArray(checks.CheckedItems));
+				Assert.Equal(new int[] { 2 }, ToInts(list.SelectedIndices));
 			}
 		}
 
@@ -280,6 +289,13 @@ namespace Ralvelia.AppScan.Binding.Tests
 				Assert.Equal(new object[] { "b" }, ToArray(checkedItems));
 				checkedItems.Add("c");
 				Assert.True(checks.Items[2].Checked);
+
+				selection.Value = null;
+				Assert.Empty(single.SelectedItems);
+				items.Add(null);
+				items.Add("b");
+				items.Remove("b");
+				Assert.Equal(new string[] { "x", "c", "", "b" }, Texts(single.Items));
 			}
 		}
 
@@ -359,6 +375,8 @@ namespace Ralvelia.AppScan.Binding.Tests
 				Assert.Equal(new object[] { pear }, ToArray(checkedNodes));
 				checkedNodes.Add(fruit);
 				Assert.True(tree.Nodes[0].Checked);
+				checkedNodes.Clear();
+				Assert.False(tree.Nodes[0].Checked || tree.Nodes[0].Nodes[0].Checked);
 
 				DefaultTreeModel lazyModel = new DefaultTreeModel();
 				lazyModel.RootNode.Children.Add(new LazyNode("1"));
@@ -412,6 +430,12 @@ namespace Ralvelia.AppScan.Binding.Tests
 				name.Value = "Eve";
 				Assert.Equal("Cy", person.Name);
 				Assert.Equal("Eve", text.Text);
+
+				Person fay = new Person("Fay");
+				presentation.ModelHolder.Value = null;
+				presentation.ModelHolder.Value = fay;
+				name.Value = "Gus";
+				Assert.Equal("Gus", fay.Name);
 			}
 		}
 

@@ -166,10 +166,13 @@ namespace Ralvelia.AppScan.Binding.Models
 
 			IObservable oldModel = (IObservable) (ve.OldValue);
 			// Detaching from the old model before Init attaches to the new one means only the
-			// current model can raise ValueChanged through this adapter.
-			oldModel.PropertyChanged -= changeEventHandler;
+			// current model can raise ValueChanged through this adapter. A null on either side is
+			// an empty holder, with nothing to detach from or attach to.
+			if (oldModel != null)
+				oldModel.PropertyChanged -= changeEventHandler;
 
-			Init();
+			if (ve.NewValue != null)
+				Init();
 		}
 		#endregion
 	}

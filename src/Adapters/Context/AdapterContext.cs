@@ -2,7 +2,8 @@
  * Holds a two-way map between model items and the view items an adapter made for them, plus the
  * view and model being bound. Adapters register each pair with ConnectItems and look up either
  * side later, as ListViewCheckingAdapter does when translating between list view rows and model
- * items.
+ * items. Each key keeps a list of its partners, so a list may hold equal items, such as the same
+ * string twice, and a lookup gives the first partner still connected.
  */
 using System.Collections;
 using System.Diagnostics;
@@ -46,22 +47,22 @@ namespace Ralvelia.AppScan.Binding.Adapters.Context
 			// missing key.
 			if (modelItem == null) return null;
 			
-			return model2view[modelItem];
+			return First(model2view[modelItem]);
 		}
 		
 		public object GetModelItem(object viewItem)
 		{
 			if (viewItem == null) return null;
 			
-			return view2model[viewItem];
+			return First(view2model[viewItem]);
 		}
 		
 		public void ConnectItems(object modelItem, object viewItem)
 		{
-			// Hashtable.Add throws on a null key or a key already present, so each model item and
-			// each view item can be connected only once at a time.
-			model2view.Add(modelItem, viewItem);
-			view2model.Add(viewItem, modelItem);
+			// A Hashtable takes no null key, so a null item is shown but not found again: a null
+			// lookup must keep giving null, which single selection reads as nothing selected.
+			Connect(model2view, modelItem, viewItem);
+			Connect(view2model, viewItem, modelItem);
 		}
 		
 		public void DisconnectItems(object modelItem, object viewItem)
@@ -69,11 +70,34 @@ namespace Ralvelia.AppScan.Binding.Adapters.Context
 			// Null sides are skipped, and the Trace.Assert calls then report which argument was
 			// null.
 			if (modelItem != null)
-				model2view.Remove(modelItem);
+				Disconnect(model2view, modelItem, viewItem);
 			Trace.Assert(modelItem != null, "Model item is null (nothing to disconnect)");
 			if (viewItem != null)
-				view2model.Remove(viewItem);
+				Disconnect(view2model, viewItem, modelItem);
 			Trace.Assert(viewItem != null, "View item is null (nothing to disconnect)");
+		}
+		
+		private static object First(object partners)
+		{
+			return partners == null ? null : ((IList) partners)[0];
+		}
+		
+		private static void Connect(IDictionary map, object key, object partner)
+		{
+			if (key == null) return;
+			if (!map.Contains(key))
+				map.Add(key, new ArrayList());
+			((IList) map[key]).Add(partner);
+		}
+		
+		private static void Disconnect(IDictionary map, object key, object partner)
+		{
+			// Only this pair goes; the key stays while an equal item is still connected.
+			IList partners = (IList) map[key];
+			if (partners == null) return;
+			partners.Remove(partner);
+			if (partners.Count == 0)
+				map.Remove(key);
 		}
 	}
 }

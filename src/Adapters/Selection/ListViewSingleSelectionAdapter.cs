@@ -42,9 +42,12 @@ namespace Ralvelia.AppScan.Binding.Adapters.Selection
             {
                 ListViewItem item = (ListViewItem)value;
                 // Setting a row selects it, and other rows are deselected only when the list view
-                // allows a single selection. A null value leaves the current selection in place.
+                // allows a single selection. A null value, which a model item with no row also
+                // gives, clears the selection.
                 if (item != null)
                     item.Selected = true;
+                else
+                    listView.SelectedItems.Clear();
             }
         }
 

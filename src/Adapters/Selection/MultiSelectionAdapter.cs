@@ -110,9 +110,12 @@ namespace Ralvelia.AppScan.Binding.Adapters.Selection
 			object modelItem = args.Item;
 			object viewItem = context.GetViewItem(modelItem);
 
-			// Unlike removal, there is no null check here, so the derived class receives whatever
-			// GetViewItem returns.
-			SelectViewItem(viewItem);
+			// As in removal, a model item with no view item, such as one the data list does not
+			// hold, is kept in the model but has nothing to select in the control.
+			if (viewItem != null)
+			{
+				SelectViewItem(viewItem);
+			}
 		}
 
 		private void selectionModel_ItemRemoved(object sender, EventArgs e)
@@ -145,7 +148,10 @@ namespace Ralvelia.AppScan.Binding.Adapters.Selection
 			{
 				DeselectViewItem(oldViewItem);
 			}
-			SelectViewItem(newViewItem);
+			if (newViewItem != null)
+			{
+				SelectViewItem(newViewItem);
+			}
 		}
 
 		private void selectionModel_ItemsModified(object sender, EventArgs e)
