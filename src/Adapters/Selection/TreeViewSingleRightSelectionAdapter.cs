@@ -1,5 +1,5 @@
 /*
- * Tracks the tree node last targeted by a right mouse press, or by key code 93 pressed with no
+ * Tracks the tree node last targeted by a right mouse press, or by the Apps key pressed with no
  * modifier keys, and publishes it to a selection model. The tracked node is kept apart from the
  * tree view's own SelectedNode, so a model update only replaces the stored node and never moves
  * the visible selection.
@@ -52,7 +52,7 @@ namespace Ralvelia.AppScan.Binding.Adapters.Selection
 
         private void treeView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (!e.Alt && !e.Control && !e.Shift && e.KeyValue == 93)
+            if (!e.Alt && !e.Control && !e.Shift && e.KeyValue == (int)Keys.Apps)
             {
                 // The key path takes the tree's current SelectedNode, which is null when nothing
                 // is selected; that null is then passed to the context lookup.
