@@ -113,9 +113,9 @@ namespace Ralvelia.AppScan.Binding.Models
 			{
 				// The previous value is read before writing so that ValueChanged can report both
 				// values, for example old 3 and new 5.
-				Object tmp = Value;
+				Object oldValue = Value;
 				propInfo.SetValue(modelHolder.Value, value, null);
-				FireEvent(tmp, value);
+				FireEvent(oldValue, value);
 			}
 		}
 		#endregion

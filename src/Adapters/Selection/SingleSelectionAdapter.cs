@@ -27,11 +27,11 @@ namespace Ralvelia.AppScan.Binding.Adapters.Selection
         protected void OnControlSelectionChanged()
         {
             Object modelValue = model.Value;
-            Object viewVlue = context.GetModelItem(SelectedViewItem);
+            Object viewValue = context.GetModelItem(SelectedViewItem);
             // Reference comparisons on both sides skip writes that would change nothing, so an
             // update started on one side does not bounce back from the other.
-            if (!Object.ReferenceEquals(viewVlue, modelValue))
-                model.Value = viewVlue;
+            if (!Object.ReferenceEquals(viewValue, modelValue))
+                model.Value = viewValue;
         }
 
         private void model_ValueChanged(object sender, EventArgs e)
