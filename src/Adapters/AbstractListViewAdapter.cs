@@ -127,7 +127,7 @@ namespace Ralvelia.AppScan.Binding.Adapters
             {
                 context.DisconnectItems(oldItem, oldViewItem);
                 context.ConnectItems(newItem, newViewItem);
-                ControlItems[index] = ((ListViewItem)newViewItem);
+                ControlItems[index] = newViewItem;
             }
         }
 
@@ -150,9 +150,9 @@ namespace Ralvelia.AppScan.Binding.Adapters
             for (int i = 0; i < count; i++)
             {
                 object item = items[firstIndex + i];
-                object viewItem = render(item);
+                ListViewItem viewItem = render(item);
                 context.ConnectItems(item, viewItem);
-                viewItems[i] = (ListViewItem)viewItem;
+                viewItems[i] = viewItem;
             }
 
             // All rendered items are added in one call; ListViewAdapter appends them at the end of

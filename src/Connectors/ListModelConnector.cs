@@ -167,7 +167,7 @@ namespace Ralvelia.AppScan.Binding.Connectors
 			// ItemChanged.
 			if (to[index] != from[index])
 			{
-			    ((IList) to)[index] = from[index];
+			    to[index] = from[index];
 			}
 		}
 	}

@@ -186,7 +186,7 @@ namespace Ralvelia.AppScan.Binding.Converters
 			}
 			set 
 			{
-				((IList) subjectModel)[index] = ConvertToSubject(value);
+				subjectModel[index] = ConvertToSubject(value);
 			}
 		}
 		#endregion
