@@ -219,16 +219,8 @@ namespace Ralvelia.AppScan.Binding.Tests
 		[Fact]
 		public void Job06_MultiSelectionAndCheckingFollowTheModels()
 		{
-			ListBox list = new ListBox();
-			list.SelectionMode = SelectionMode.MultiExtended;
-			CheckedListBox checks = new CheckedListBox();
-			using (Ui.Show(list, checks))
+			WithBoundSelections((list, checks, selected, checkedItems) =>
 			{
-				ArrayListModel items = new ArrayListModel(new object[] { "a", "b", "c" });
-				ArrayListModel selected = new ArrayListModel(), checkedItems = new ArrayListModel();
-				BindingUtilities.BindSelection(BindingUtilities.Bind(list, items), list, selected);
-				BindingUtilities.BindChecking(BindingUtilities.Bind(checks, items), checks, checkedItems);
-
 				list.SetSelected(0, true);
 				list.SetSelected(2, true);
 				Assert.Equal(new object[] { "a", "c" }, ToArray(selected));
@@ -245,7 +237,7 @@ namespace Ralvelia.AppScan.Binding.Tests
 				selected.Add("z");
 				Assert.Equal(new object[] { "c" }, ToArray(checks.CheckedItems));
 				Assert.Equal(new int[] { 2 }, ToInts(list.SelectedIndices));
-			}
+			});
 		}
 
 		[Fact]
@@ -476,6 +468,25 @@ namespace Ralvelia.AppScan.Binding.Tests
 			Assert.Equal(new object[] { "a", "b" }, ToArray(words));
 			Assert.Equal(new object[] { "A", "B" }, ToArray(upper));
 			Assert.Equal("B", upper[1]);
+		}
+
+		/// <summary>
+		/// Binds a multi-selection ListBox and a CheckedListBox to the items "a", "b" and "c" on a
+		/// shown form, with an empty selected and checked model, and runs the body on them.
+		/// </summary>
+		internal static void WithBoundSelections(System.Action<ListBox, CheckedListBox, ArrayListModel, ArrayListModel> body)
+		{
+			ListBox list = new ListBox();
+			list.SelectionMode = SelectionMode.MultiExtended;
+			CheckedListBox checks = new CheckedListBox();
+			using (Ui.Show(list, checks))
+			{
+				ArrayListModel items = new ArrayListModel(new object[] { "a", "b", "c" });
+				ArrayListModel selected = new ArrayListModel(), checkedItems = new ArrayListModel();
+				BindingUtilities.BindSelection(BindingUtilities.Bind(list, items), list, selected);
+				BindingUtilities.BindChecking(BindingUtilities.Bind(checks, items), checks, checkedItems);
+				body(list, checks, selected, checkedItems);
+			}
 		}
 
 		internal static object[] ToArray(IEnumerable items)

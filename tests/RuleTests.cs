@@ -116,16 +116,8 @@ namespace Ralvelia.AppScan.Binding.Tests
 		[Fact]
 		public void SelectionModelsCanBeClearedAndRangeAdded()
 		{
-			ListBox list = new ListBox();
-			list.SelectionMode = SelectionMode.MultiExtended;
-			CheckedListBox checks = new CheckedListBox();
-			using (Ui.Show(list, checks))
+			JobTests.WithBoundSelections((list, checks, selected, checkedItems) =>
 			{
-				ArrayListModel items = new ArrayListModel(new object[] { "a", "b", "c" });
-				ArrayListModel selected = new ArrayListModel(), checkedItems = new ArrayListModel();
-				BindingUtilities.BindSelection(BindingUtilities.Bind(list, items), list, selected);
-				BindingUtilities.BindChecking(BindingUtilities.Bind(checks, items), checks, checkedItems);
-
 				selected.AddRange(new object[] { "a", "c" });
 				checkedItems.AddRange(new object[] { "a", "c" });
 				Assert.Equal(new int[] { 0, 2 }, JobTests.ToInts(list.SelectedIndices));
@@ -137,7 +129,7 @@ namespace Ralvelia.AppScan.Binding.Tests
 				Assert.Empty(list.SelectedIndices);
 				Assert.Empty(checkedItems);
 				Assert.Empty(checks.CheckedIndices);
-			}
+			});
 		}
 
 		[Fact]
